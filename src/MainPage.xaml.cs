@@ -334,7 +334,8 @@ namespace AttributeMapping_SL
         
         // A lookup by key returns at most one record. An empty result ends in the catch below and
         // nothing is filled.
-        Dispatcher.BeginInvoke(() => { FillMappedAttributes(results.Entities[0]); });
+        var entity = results.Entities[0];
+        Dispatcher.BeginInvoke(() => { FillMappedAttributes(entity); });
       }
       catch (Exception)
       {
