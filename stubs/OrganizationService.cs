@@ -64,7 +64,7 @@ namespace AttributeMapping_SL.Host
     {
       if (v.ValueKind == JsonValueKind.String) return v.GetString();
       if (v.ValueKind == JsonValueKind.Number) return v.TryGetInt32(out var i) ? i : (object)v.GetDouble();
-      if (v.ValueKind != JsonValueKind.Object) return v.ValueKind == JsonValueKind.Null ? null : (object)v.GetBoolean();
+      if (v.ValueKind != JsonValueKind.Object) return v.GetBoolean();
       var typed = v.EnumerateObject().First();
       switch (typed.Name)
       {

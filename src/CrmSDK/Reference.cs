@@ -18,7 +18,7 @@ namespace AttributeMapping_SL.CrmSDK {
     public class OrganizationRequest {
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public ParameterCollection Parameters { get; set; } = new ParameterCollection();
+        public ParameterCollection Parameters { get; set; }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
         public string RequestName { get; set; }
@@ -30,6 +30,10 @@ namespace AttributeMapping_SL.CrmSDK {
             set {
                 this.Parameters[parameterName] = value;
             }
+        }
+        
+        public OrganizationRequest() {
+            this.Parameters = new ParameterCollection();
         }
     }
     
@@ -44,12 +48,16 @@ namespace AttributeMapping_SL.CrmSDK {
     public class OrganizationResponse {
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public ParameterCollection Results { get; set; } = new ParameterCollection();
+        public ParameterCollection Results { get; set; }
         
         public object this[string parameterName] {
             get {
                 return this.Results[parameterName];
             }
+        }
+        
+        public OrganizationResponse() {
+            this.Results = new ParameterCollection();
         }
     }
     
@@ -85,7 +93,7 @@ namespace AttributeMapping_SL.CrmSDK {
     public class QueryByAttribute {
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public System.Collections.ObjectModel.ObservableCollection<string> Attributes { get; set; } = new System.Collections.ObjectModel.ObservableCollection<string>();
+        public System.Collections.ObjectModel.ObservableCollection<string> Attributes { get; set; }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
         public ColumnSet ColumnSet { get; set; }
@@ -97,7 +105,12 @@ namespace AttributeMapping_SL.CrmSDK {
         public PagingInfo PageInfo { get; set; }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public System.Collections.ObjectModel.ObservableCollection<object> Values { get; set; } = new System.Collections.ObjectModel.ObservableCollection<object>();
+        public System.Collections.ObjectModel.ObservableCollection<object> Values { get; set; }
+        
+        public QueryByAttribute() {
+            this.Attributes = new System.Collections.ObjectModel.ObservableCollection<string>();
+            this.Values = new System.Collections.ObjectModel.ObservableCollection<object>();
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
@@ -106,7 +119,11 @@ namespace AttributeMapping_SL.CrmSDK {
     public class ColumnSet {
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public System.Collections.ObjectModel.ObservableCollection<string> Columns { get; set; } = new System.Collections.ObjectModel.ObservableCollection<string>();
+        public System.Collections.ObjectModel.ObservableCollection<string> Columns { get; set; }
+        
+        public ColumnSet() {
+            this.Columns = new System.Collections.ObjectModel.ObservableCollection<string>();
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
@@ -162,7 +179,11 @@ namespace AttributeMapping_SL.CrmSDK {
     public class FilterExpression {
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public System.Collections.ObjectModel.ObservableCollection<ConditionExpression> Conditions { get; set; } = new System.Collections.ObjectModel.ObservableCollection<ConditionExpression>();
+        public System.Collections.ObjectModel.ObservableCollection<ConditionExpression> Conditions { get; set; }
+        
+        public FilterExpression() {
+            this.Conditions = new System.Collections.ObjectModel.ObservableCollection<ConditionExpression>();
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
@@ -209,7 +230,11 @@ namespace AttributeMapping_SL.CrmSDK {
     public class EntityCollection {
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public System.Collections.ObjectModel.ObservableCollection<Entity> Entities { get; set; } = new System.Collections.ObjectModel.ObservableCollection<Entity>();
+        public System.Collections.ObjectModel.ObservableCollection<Entity> Entities { get; set; }
+        
+        public EntityCollection() {
+            this.Entities = new System.Collections.ObjectModel.ObservableCollection<Entity>();
+        }
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
@@ -218,7 +243,7 @@ namespace AttributeMapping_SL.CrmSDK {
     public class Entity {
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public AttributeCollection Attributes { get; set; } = new AttributeCollection();
+        public AttributeCollection Attributes { get; set; }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
         public System.Guid Id { get; set; }
@@ -231,6 +256,10 @@ namespace AttributeMapping_SL.CrmSDK {
                 return ((T)(this.Attributes[attributeLogicalName]));
             }
             return default(T);
+        }
+        
+        public Entity() {
+            this.Attributes = new AttributeCollection();
         }
     }
     
