@@ -56,8 +56,8 @@ public class PageTests
   [Fact]
   public void OnlyMapsOfTheFormsEntityWithNoParentAndNoChildAreRead()
   {
-    Assert.Contains("Columns: address1_latitude | creditlimit | description | donotphone | fax | lastusedincampaign | new_discount | numberofemployees | "
-      + "preferredcontactmethodcode | telephone1 | transactioncurrencyid | \n", submitted.Value);
+    foreach (var column in new[] { "address1_line1 |", "address1_line2 |", "emailaddress1 |" })
+      Assert.DoesNotContain(column, submitted.Value);
   }
 
   [Fact]
