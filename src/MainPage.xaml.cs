@@ -224,7 +224,7 @@ namespace AttributeMapping_SL
       var orgService = SilverlightUtility.GetSoapService();
       // The service is passed as the async state so the callback can call EndExecute on the same
       // instance.
-      orgService.BeginExecute(request, MapAttribute_ClickCallback, orgService);
+      orgService.BeginExecute(request, r => MapAttribute_ClickCallback(r, x), orgService);
     }
 
 
@@ -234,7 +234,7 @@ namespace AttributeMapping_SL
     /// Construct QueryByName of the underlying source entity
     /// </summary>
     /// <param name="result"></param>
-    private void MapAttribute_ClickCallback(IAsyncResult result)
+    private void MapAttribute_ClickCallback(IAsyncResult result, XrmPageControl x)
     {
       try
       {
@@ -243,6 +243,7 @@ namespace AttributeMapping_SL
         // With no maps between the two entity types, nothing is copied and the window stays open.
         if (results == null || results.Entities.Count == 0)
         {
+          x.IsUIPopulated = true;
 					return;
         }
         var col = new ColumnSet();
@@ -272,10 +273,10 @@ namespace AttributeMapping_SL
             col.Columns.Add(sourceColName);
 
             Dispatcher.BeginInvoke( ()=> { MsgTextBox.Text += sourceColName + " | "; });
-            // These are queued before the record query on line 299, so the dispatcher runs them
+            // These are queued before the record query below, so the dispatcher runs them
             // first and each control's Mappings list is complete before FillMappedAttributes reads
             // it.
-            Dispatcher.BeginInvoke(() => { FillXrmPageControl(sourceEntityLogicalName, sourceColName, targetColName); });
+            Dispatcher.BeginInvoke(() => { FillXrmPageControl(x, sourceColName, targetColName); });
           }
 
 					Dispatcher.BeginInvoke( () => { MsgTextBox.Text += Environment.NewLine + sourceEntityLogicalName; });
@@ -286,13 +287,14 @@ namespace AttributeMapping_SL
             ColumnSet = col
           };
 
-          // Runs on the UI thread because QueryByAttribute reads MappingGrid.ItemsSource.
-          Dispatcher.BeginInvoke(() => { QueryByAttribute(query, sourceEntityLogicalName); });
+          // Runs on the UI thread, after the FillXrmPageControl calls queued above.
+          Dispatcher.BeginInvoke(() => { QueryByAttribute(query, sourceEntityLogicalName, x); });
         }
+        else x.IsUIPopulated = true;
       }
       catch (Exception ex)
       {
-        throw ex;
+        Dispatcher.BeginInvoke(() => { MsgTextBox.Text += Environment.NewLine + ex.Message; });
       }
     }
 
@@ -300,13 +302,8 @@ namespace AttributeMapping_SL
     /// Fetches the linked record by its key with only the mapped columns, and the callback fills
     /// the form.
     /// </summary>
-    private void QueryByAttribute(QueryByAttribute query2, string sourceEntityLogicalName)
+    private void QueryByAttribute(QueryByAttribute query2, string sourceEntityLogicalName, XrmPageControl list)
     {
-      // Only 1 control on the current XRM page item can have the text of the underlying entity name
-     
-
-      XrmPageControl list = ((List<XrmPageControl>)MappingGrid.ItemsSource).Where(a => a.LookupSourceEntityLogicalName == sourceEntityLogicalName).FirstOrDefault();      
-      
       // The key column is taken to be the entity name plus "id". For example, "account" gives
       // "accountid".
       query2.Attributes.Add(sourceEntityLogicalName + "id");
@@ -318,14 +315,14 @@ namespace AttributeMapping_SL
       var request2 = new OrganizationRequest() { RequestName = "RetrieveMultiple" };
       request2["Query"] = query2;
       var orgService = SilverlightUtility.GetSoapService(); 
-      orgService.BeginExecute(request2, QueryByAttribute_Callback, orgService);
+      orgService.BeginExecute(request2, r => QueryByAttribute_Callback(r, list), orgService);
     }
 
     /// <summary>
     /// Get a list of the attribute names from the source entity
     /// </summary>
     /// <param name="result"></param>
-    private void QueryByAttribute_Callback(IAsyncResult result)
+    private void QueryByAttribute_Callback(IAsyncResult result, XrmPageControl x)
     {
       try
       {
@@ -335,32 +332,32 @@ namespace AttributeMapping_SL
         // A lookup by key returns at most one record. An empty result ends in the catch below and
         // nothing is filled.
         var entity = results.Entities[0];
-        Dispatcher.BeginInvoke(() => { FillMappedAttributes(entity); });
+        Dispatcher.BeginInvoke(() => { FillMappedAttributes(entity, x); });
       }
-      catch (Exception)
+      catch (Exception ex)
       {
+        Dispatcher.BeginInvoke(() => { MsgTextBox.Text += Environment.NewLine + ex.Message; });
       }
     }
 
     /// <summary>
     /// Records one source-to-target pair on the grid row for the source entity.
     /// </summary>
-    private void FillXrmPageControl(string sourceEntityName, string sourceAttributeName, string targetAttributeName)
+    private void FillXrmPageControl(XrmPageControl x, string sourceAttributeName, string targetAttributeName)
     {
       Dispatcher.BeginInvoke(() => { MsgTextBox.Text += Environment.NewLine + "FillXrmPageControl : Attribute Maps"; });
       List<XrmPageControl> xrmPageControllList = (List<XrmPageControl>)MappingGrid.ItemsSource;
 
       foreach (XrmPageControl xCtrl in xrmPageControllList)
       {
-        if (xCtrl.LookupSourceEntityLogicalName == sourceEntityName)
+        if (xCtrl == x)
         {
           AttributeMap aMap = new AttributeMap();
           aMap.SourceAttributeLogicalName = sourceAttributeName;
           aMap.TargetAttributeLogicalName = targetAttributeName;
           Dispatcher.BeginInvoke( () => { MsgTextBox.Text += Environment.NewLine + sourceAttributeName + " | " + targetAttributeName; });
           xCtrl.Mappings.Add(aMap);
-          // Only the first grid row with this source entity gets the mapping, which matches the
-          // row chosen on line 313.
+          // Only the row that asked for the maps gets them, and its own record is read.
           break;
         }
       }
@@ -370,7 +367,7 @@ namespace AttributeMapping_SL
     /// Copies mapped values from the fetched record into the matching form attributes, then decides
     /// whether to close the window.
     /// </summary>
-    private void FillMappedAttributes(Entity e)
+    private void FillMappedAttributes(Entity e, XrmPageControl x)
     {
       List<XrmPageControl> xrmPageControllList = (List<XrmPageControl>)MappingGrid.ItemsSource;
 			bool _shouldCloseForm = true;
@@ -379,7 +376,7 @@ namespace AttributeMapping_SL
       foreach (XrmPageControl pCtrl in xrmPageControllList)
       {
         string EntityLogicalName = pCtrl.LookupSourceEntityLogicalName;        
-        if (EntityLogicalName == e.LogicalName)
+        if (pCtrl == x)
         {          
           Dispatcher.BeginInvoke (() => { MsgTextBox.Text += Environment.NewLine + "SourceEntityLogicalName: " + EntityLogicalName + " | e.LogicalName: " + e.LogicalName; });
           // Marks this row as filled, so the close check below stops holding the window open for
@@ -480,7 +477,7 @@ namespace AttributeMapping_SL
 
         // If there were any PreClose mappings, then set _shouldCloseForm bit to false 
         // to ensure that the subordinate record does not close until all PreClose mappings are populated.        
-        if (!pCtrl.IsUIPopulated && pCtrl.IsSelected && pCtrl.Mappings.Count > 0)
+        if (!pCtrl.IsUIPopulated && pCtrl.IsSelected)
         {
           _shouldCloseForm = false;
           Dispatcher.BeginInvoke(() => { MsgTextBox.Text += Environment.NewLine + _shouldCloseForm.ToString(); });

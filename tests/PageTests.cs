@@ -42,6 +42,8 @@ public class PageTests
     Assert.EndsWith("telephone1 = \"555-0111\"\nfax = \"555-0100\"\naddress1_line1 = null\naddress1_line2 = null\n"
       + "description = \"Key account.\\nRenews in spring.\"\ndonotphone = true\ncreditlimit = 25000.5\npreferredcontactmethodcode = 3\n"
       + "new_employees = 120\nnew_discount = 7.25\naddress1_latitude = 47.6062\nlastusedincampaign = null\nnew_currencyid = null\n", submitted.Value);
+    // Two lookups of one entity type each read their own record.
+    Assert.Contains("555-0222", Run(Form("transactioncurrency\"", "account\""), "select 1", "select 2", "submit"));
   }
 
   [Fact]
