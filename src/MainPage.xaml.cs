@@ -64,7 +64,7 @@ namespace AttributeMapping_SL
       string _entityId = xrm.Page.data.entity.getId();
 
       int _numControls = (int)xrm.Page.ui.controls.getLength();
-      List<XrmPageControl> xrmPageControllList = new List<XrmPageControl>();
+      List<XrmPageControl> xrmPageControlList = new List<XrmPageControl>();
       for (int i = 0; i < _numControls; i++)
       {
         ScriptObject control = (ScriptObject)xrm.Page.ui.controls.get(i);
@@ -93,7 +93,7 @@ namespace AttributeMapping_SL
                   xCtrl.LookupLabel = (string)control.Invoke("getLabel", new object[] { });
                   xCtrl.LookupAttributeLogicalName = (string)attribute.Invoke("getName", new object[] {});
 
-                  xrmPageControllList.Add(xCtrl);
+                  xrmPageControlList.Add(xCtrl);
                 }
               }              
             }
@@ -101,7 +101,7 @@ namespace AttributeMapping_SL
         }
       }
 
-      MappingGrid.ItemsSource = xrmPageControllList;
+      MappingGrid.ItemsSource = xrmPageControlList;
     }
 
 
@@ -110,11 +110,11 @@ namespace AttributeMapping_SL
       MsgTextBox.Visibility = System.Windows.Visibility.Visible;
       // Read later in FillMappedAttributes, after the async queries return.
       _submitAndClose = false;
-      List<XrmPageControl> xrmPageControllList = (List<XrmPageControl>)MappingGrid.ItemsSource;
+      List<XrmPageControl> xrmPageControlList = (List<XrmPageControl>)MappingGrid.ItemsSource;
 
       MsgTextBox.Text = "Trace: " + Environment.NewLine;
 
-      foreach (XrmPageControl x in xrmPageControllList)
+      foreach (XrmPageControl x in xrmPageControlList)
       {
         if (x.IsSelected)
         {
@@ -133,11 +133,11 @@ namespace AttributeMapping_SL
       // The trace stays hidden because the window is expected to close.
       MsgTextBox.Visibility = System.Windows.Visibility.Collapsed;
       _submitAndClose = true;
-      List<XrmPageControl> xrmPageControllList = (List<XrmPageControl>)MappingGrid.ItemsSource;
+      List<XrmPageControl> xrmPageControlList = (List<XrmPageControl>)MappingGrid.ItemsSource;
 
       MsgTextBox.Text = "Trace: " + Environment.NewLine;
 
-      foreach (XrmPageControl x in xrmPageControllList)
+      foreach (XrmPageControl x in xrmPageControlList)
       {
         if (x.IsSelected)
         {
@@ -231,7 +231,7 @@ namespace AttributeMapping_SL
     /// <summary>
     /// Get the value of the field 'sourceattributename' from AttributeMap
     /// Construct attribute name query
-    /// Construct QueryByName of the underlying source entity
+    /// Construct QueryByAttribute of the underlying source entity
     /// </summary>
     /// <param name="result"></param>
     private void MapAttribute_ClickCallback(IAsyncResult result, XrmPageControl x)
@@ -251,7 +251,7 @@ namespace AttributeMapping_SL
         // Keeps only attribute maps that have no parent and that no other returned map names as
         // its parent. For example, with maps A, B (parent A) and C, only C is kept: B has a parent
         // and A is a parent.
-        var xl = results.Entities
+        var attributeMaps = results.Entities
                     .Where(e => !results.Entities
                                   .Where(p => p.GetAttributeValue<EntityReference>("parentattributemapid") != null)
                                   .Select(p => p.GetAttributeValue<EntityReference>("parentattributemapid").Id)
@@ -259,9 +259,9 @@ namespace AttributeMapping_SL
 
         Dispatcher.BeginInvoke(() => { MsgTextBox.Text += "Columns: "; });
 
-        if (xl.ToList<Entity>().Count > 0)
+        if (attributeMaps.ToList<Entity>().Count > 0)
         {
-          foreach (var resultObj in xl)
+          foreach (var resultObj in attributeMaps)
           {
             // All rows come through the same entity map because of the link criteria, so
             // overwriting this on each pass leaves the same source entity name.
@@ -302,20 +302,20 @@ namespace AttributeMapping_SL
     /// Fetches the linked record by its key with only the mapped columns, and the callback fills
     /// the form.
     /// </summary>
-    private void QueryByAttribute(QueryByAttribute query2, string sourceEntityLogicalName, XrmPageControl list)
+    private void QueryByAttribute(QueryByAttribute query2, string sourceEntityLogicalName, XrmPageControl x)
     {
       // The key column is taken to be the entity name plus "id". For example, "account" gives
       // "accountid".
       query2.Attributes.Add(sourceEntityLogicalName + "id");
-      query2.Values.Add(list.LookupId);
+      query2.Values.Add(x.LookupId);
 
-      Dispatcher.BeginInvoke(()=>{ MsgTextBox.Text += Environment.NewLine + "LookupId : " + list.LookupId;});
+      Dispatcher.BeginInvoke(()=>{ MsgTextBox.Text += Environment.NewLine + "LookupId : " + x.LookupId;});
                             
       query2.PageInfo = new PagingInfo { Count = 100, PageNumber = 1, PagingCookie = null };
       var request2 = new OrganizationRequest() { RequestName = "RetrieveMultiple" };
       request2["Query"] = query2;
       var orgService = SilverlightUtility.GetSoapService(); 
-      orgService.BeginExecute(request2, r => QueryByAttribute_Callback(r, list), orgService);
+      orgService.BeginExecute(request2, r => QueryByAttribute_Callback(r, x), orgService);
     }
 
     /// <summary>
@@ -346,9 +346,9 @@ namespace AttributeMapping_SL
     private void FillXrmPageControl(XrmPageControl x, string sourceAttributeName, string targetAttributeName)
     {
       Dispatcher.BeginInvoke(() => { MsgTextBox.Text += Environment.NewLine + "FillXrmPageControl : Attribute Maps"; });
-      List<XrmPageControl> xrmPageControllList = (List<XrmPageControl>)MappingGrid.ItemsSource;
+      List<XrmPageControl> xrmPageControlList = (List<XrmPageControl>)MappingGrid.ItemsSource;
 
-      foreach (XrmPageControl xCtrl in xrmPageControllList)
+      foreach (XrmPageControl xCtrl in xrmPageControlList)
       {
         if (xCtrl == x)
         {
@@ -369,11 +369,11 @@ namespace AttributeMapping_SL
     /// </summary>
     private void FillMappedAttributes(Entity e, XrmPageControl x)
     {
-      List<XrmPageControl> xrmPageControllList = (List<XrmPageControl>)MappingGrid.ItemsSource;
+      List<XrmPageControl> xrmPageControlList = (List<XrmPageControl>)MappingGrid.ItemsSource;
 			bool _shouldCloseForm = true;
 
       // There may be masters of masters, so iterate through all attributes (all underlying entities) mapped on the form
-      foreach (XrmPageControl pCtrl in xrmPageControllList)
+      foreach (XrmPageControl pCtrl in xrmPageControlList)
       {
         string EntityLogicalName = pCtrl.LookupSourceEntityLogicalName;        
         if (pCtrl == x)
