@@ -192,7 +192,7 @@ namespace AttributeMapping_SL
       );
 
       link1.LinkCriteria = new FilterExpression();
-      { link1.LinkCriteria.Conditions.Add(new ConditionExpression()
+      link1.LinkCriteria.Conditions.Add(new ConditionExpression()
       {
         AttributeName = "targetentityname",
         Operator = ConditionOperator.Equal,
@@ -200,8 +200,8 @@ namespace AttributeMapping_SL
         (
           new object[] { _lookupTargetEntityLogicalName }
         )
-      }); };
-      { link1.LinkCriteria.Conditions.Add(new ConditionExpression()
+      });
+      link1.LinkCriteria.Conditions.Add(new ConditionExpression()
       {
         AttributeName = "sourceentityname",
         Operator = ConditionOperator.Equal,
@@ -209,7 +209,7 @@ namespace AttributeMapping_SL
         (
           new object[] { x.LookupSourceEntityLogicalName }
         )
-      }); };
+      });
 
       // join entity map attribute names
       query1.LinkEntities = new System.Collections.ObjectModel.ObservableCollection<LinkEntity>();
@@ -259,7 +259,7 @@ namespace AttributeMapping_SL
 
         Dispatcher.BeginInvoke(() => { MsgTextBox.Text += "Columns: "; });
 
-        if (attributeMaps.ToList<Entity>().Count > 0)
+        if (attributeMaps.ToList().Count > 0)
         {
           foreach (var resultObj in attributeMaps)
           {
